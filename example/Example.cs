@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public static class Example
 {
-    private static Broadcast broadcast = new Broadcast();
+    private static readonly Broadcast broadcast = new Broadcast();
 
     public static void Main(string[] args)
     {
