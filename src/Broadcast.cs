@@ -80,13 +80,13 @@ public class Broadcast : MonoBehaviour
     /// </summary>
     private void GetResult()
     {
-        string str = "_";
+        string result = "_";
         if ((Application.platform != RuntimePlatform.OSXEditor) && (Application.platform == RuntimePlatform.IPhonePlayer))
         {
-            str = _GetResult();
-            if (str != "_")
+            result = _GetResult();
+            if (result != "_")
             {
-                resultURI = str;
+                resultURI = result;
                 isSearching = false;
                 resultReceived(resultURI);
             }
@@ -96,7 +96,7 @@ public class Broadcast : MonoBehaviour
             isSearching = false;
             resultReceived("localhost");
         }
-        Debug.Log("Getresult " + str);
+        Debug.Log("Getresult " + result);
     }
 
     private void Update()
